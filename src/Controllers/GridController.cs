@@ -20,7 +20,8 @@ namespace SyncfusionASPNETCoreApplication1.Controllers
         public ActionResult GridFeatures()
         {
             // Fill the shared list only while it is empty; otherwise every page load would append
-            // the fourteen orders again.
+            // the fourteen orders again. The lock keeps simultaneous first loads from each filling it.
+            lock (order)
             if(order.Count()==0)
             BindDataSource();
             // These are exactly the employee IDs used by the sample orders, so every choice
@@ -59,6 +60,7 @@ namespace SyncfusionASPNETCoreApplication1.Controllers
         {
             System.Collections.Generic.List<OrderDetails> data = new System.Collections.Generic.List<OrderDetails>();
             // An ID that matches no order yields an empty JSON array.
+            lock (order)
             data = order.Where(c => c.EmployeeID == ID).ToList();
             return Json(data);
         }
