@@ -58,7 +58,7 @@ namespace SyncfusionASPNETCoreApplication1.Controllers
         }
         public ActionResult GetData(int ID)
         {
-            System.Collections.Generic.List<OrderDetails> data = new System.Collections.Generic.List<OrderDetails>();
+            List<OrderDetails> data;
             // An ID that matches no order yields an empty JSON array.
             lock (order)
             data = order.Where(c => c.EmployeeID == ID).ToList();
@@ -75,7 +75,7 @@ public class OrderDetails
         {
             this.OrderID = OrderID;
             this.CustomerID = CustomerId;
-            this.EmployeeID = (int)EmployeeId;
+            this.EmployeeID = EmployeeId;
             this.Freight = Freight;
             this.ShipCity = ShipCity;
         }
