@@ -77,11 +77,7 @@ namespace SyncfusionASPNETCoreApplication1.Controllers
         public object Get(int id)
         {
             BindDataSource();
-            IEnumerable<Orders> DataSource = order;
             var queryableData = order.AsQueryable();
-
-
-            int count = queryableData.Count();
 
             // The rows and their total go back in one object, and the count is 45 here.
             return new { result = queryableData, count = queryableData.Count() };
@@ -114,11 +110,11 @@ namespace SyncfusionASPNETCoreApplication1.Controllers
             List<Orders> DataSource = order;
             WordExport wordExport = new WordExport();
             GridProperties gridProperty = ConvertGridObject(GridModel);
-            Syncfusion.EJ.Export.GridWordExport gridExcelExport = new Syncfusion.EJ.Export.GridWordExport();
-            gridExcelExport.FileName = "Export.docx";
+            Syncfusion.EJ.Export.GridWordExport gridWordExport = new Syncfusion.EJ.Export.GridWordExport();
+            gridWordExport.FileName = "Export.docx";
 
-            gridExcelExport.Theme = "flat-saffron";
-            return wordExport.Export(gridProperty, DataSource, gridExcelExport);
+            gridWordExport.Theme = "flat-saffron";
+            return wordExport.Export(gridProperty, DataSource, gridWordExport);
         }
 
         [HttpPost]
@@ -137,11 +133,9 @@ namespace SyncfusionASPNETCoreApplication1.Controllers
 
         public GridProperties ConvertGridObject(string gridProperty)
         {
-            GridProperties properties = new GridProperties();
             // GridModel carries the grid's settings as JSON, and the deserialized result is passed
             // to each export.
-            properties = (GridProperties)Newtonsoft.Json.JsonConvert.DeserializeObject(gridProperty, typeof(GridProperties));
-            return properties;
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<GridProperties>(gridProperty);
         }
     }
 }
